@@ -48,8 +48,8 @@ public static class Host
         {
             case "":
                 return;
-            case "wait":
-                for (int i = (int)Math.Round(float.Parse(arg) / frame); i > 0; i--)
+            case "wait" when float.TryParse(arg, out float seconds):
+                for (int i = (int)Math.Round(seconds / frame); i > 0; i--)
                     Engine.Frame(frame);
                 break;
             case "click":
