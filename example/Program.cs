@@ -53,14 +53,13 @@ public static class Host
                     Engine.Frame(frame);
                 break;
             case "click":
-                var script = Engine.Objects.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<MonoBehaviour>()
-                    .FirstOrDefault(s => s.enabled && Method(s, arg) != null);
-                if (script == null)
+                var (script, method) = Engine.Scripts().Where(s => s.enabled).Select(s => (s, Method(s, arg))).FirstOrDefault(t => t.Item2 != null);
+                if (method == null)
                 {
                     Console.WriteLine("No active script has a method " + arg);
                     return;
                 }
-                Method(script, arg).Invoke(script, Method(script, arg).GetParameters().Select(p => Type.Missing).ToArray());
+                method.Invoke(script, method.GetParameters().Select(p => Type.Missing).ToArray());
                 Engine.Frame(frame);
                 break;
             case "key" when Enum.TryParse(arg, out KeyCode key):

@@ -311,7 +311,8 @@ namespace UnityEngine
                 routines.Remove(r);
         }
 
-        static List<MonoBehaviour> Scripts() =>
+        /// <summary>The scripts on the active objects.</summary>
+        public static List<MonoBehaviour> Scripts() =>
             Objects.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
 
         static bool Live(MonoBehaviour script) => script.enabled && script.gameObject.activeSelf;
