@@ -62,9 +62,13 @@ public static class Host
                 method.Invoke(script, method.GetParameters().Select(p => Type.Missing).ToArray());
                 Engine.Frame(frame);
                 break;
-            case "key" when Enum.TryParse(arg, out KeyCode key):
+            case "key" when Enum.TryParse(arg.Split(' ')[0], out KeyCode key):
                 Engine.Held.Add(key);
-                Engine.Frame(frame);
+                Engine.Down.Add(key);
+                float held = float.TryParse(arg.Split(' ').Last(), out float heldFor) ? heldFor : frame;
+                for (int i = Math.Max(1, (int)Math.Round(held / frame)); i > 0; i--)
+                    Engine.Frame(frame);
+                Engine.Held.Clear();
                 break;
             case "touch":
                 var other = Engine.Objects.FirstOrDefault(g => g.activeSelf && g.tag == arg);

@@ -35,9 +35,8 @@ public class mainmenu : MonoBehaviour {
 	}
 	
 	void Update () {
-		// GetKey stays true while held, so the exit screen and its ad request repeat every frame
-		// the key is down.
-		if (Input.GetKey (KeyCode.Escape)) {
+		// GetKeyDown is true only in the frame the key goes down, so a held key asks for one ad.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			Exiitscreen();
 		}
 	}

@@ -139,6 +139,7 @@ namespace UnityEngine
     public static class Input
     {
         public static bool GetKey(KeyCode key) => Engine.Held.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => Engine.Down.Contains(key);
     }
 
     public enum RuntimePlatform { LinuxPlayer, Android }
@@ -243,6 +244,7 @@ namespace UnityEngine
         public static readonly List<(string name, Action setUp)> Scenes = new List<(string, Action)>();
         public static readonly List<GameObject> Objects = new List<GameObject>();
         public static readonly HashSet<KeyCode> Held = new HashSet<KeyCode>();
+        public static readonly HashSet<KeyCode> Down = new HashSet<KeyCode>();
         public static int loaded = -1;
         public static int pending = -1;
         public static bool quit;
@@ -272,7 +274,7 @@ namespace UnityEngine
         /// <summary>
         /// One frame: a load asked for comes first; scaled time moves on; each enabled script of an
         /// active object gets Start once, before its first Update; then the routines that are due.
-        /// Keys are held for one frame.
+        /// Keys stay held until the host lets them go; they are down in the first frame only.
         /// </summary>
         public static void Frame(float seconds)
         {
@@ -292,7 +294,7 @@ namespace UnityEngine
             foreach (var r in routines.ToList())
                 if (routines.Contains(r) && clock >= r.at - 1e-6)
                     Step(r);
-            Held.Clear();
+            Down.Clear();
         }
 
         /// <summary>The object meets the player: OnTriggerEnter, with its collider, on the active scripts.</summary>

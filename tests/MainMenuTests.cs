@@ -17,10 +17,12 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void BackKeyOpensTheExitScreenWithAnAdOnAndroidNoexitClosesItAndExitQuits()
+    public void BackKeyHeldOpensTheExitScreenWithOneAdOnAndroidNoexitClosesItAndExitQuits()
     {
         Play.Start(android: true);
-        Assert.Contains("AppLovin: ShowInterstitial", Play.Do("key Escape"));
+        string output = Play.Do("key Escape 0.1");
+        Assert.Contains("AppLovin: ShowInterstitial", output);
+        Assert.Single(output.Split('\n'), l => l.Contains("ShowInterstitial"));
         Assert.True(Play.Shown("exitscreen"));
         Play.Do("click noexit");
         Assert.False(Play.Shown("exitscreen"));
