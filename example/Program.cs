@@ -39,7 +39,7 @@ public static class Host
         Report();
     }
 
-    /// <summary>Carries out one command line; each but wait runs a frame, and one more for a scene asked for.</summary>
+    /// <summary>Carries out one command line; each but wait and a held key runs a frame, and one more for a scene asked for.</summary>
     public static void Do(string line)
     {
         var words = line.Trim().Split(' ', 2);
