@@ -126,19 +126,20 @@ public class gameplay : MonoBehaviour
 	}
 
 	/// <summary>
-	/// p and q only move by one step together with count, so p always equals count on this screen.
+	/// current and previous only move by one step together with count, so current always equals
+	/// count on this screen.
 	/// </summary>
-	int p = 0;//current car index
-	int q = 0;//privious index
+	int current = 0;//current car index
+	int previous = 0;//previous car index
 	public void nextteam()
 	{
 		Play_ButtonClickSound();
 		// The browse cap is index 1; pressing further does nothing, so index 2 and up are never
 		// reached here.
-		if(p < 1 || p==0)
+		if(current < 1 || current==0)
 	   {
-			p++;
-			q = p - 1;
+			current++;
+			previous = current - 1;
 		
 			count ++;
 		// Saved flags are 0 for locked and 1 for owned; any other value matches no branch and
@@ -166,8 +167,8 @@ public class gameplay : MonoBehaviour
 				buy.gameObject.SetActive(false);
 				play.gameObject.SetActive(true);
 			}
-		bikes[p].SetActive(true);
-		bikes[q].SetActive(false);
+		bikes[current].SetActive(true);
+		bikes[previous].SetActive(false);
 	   }
 	}	
 	/// <summary>
@@ -176,10 +177,10 @@ public class gameplay : MonoBehaviour
 	public void backteam()
 	{
 		Play_ButtonClickSound();
-		if(p >0)
+		if(current >0)
 		{
-			p--;
-			q=p+1;
+			current--;
+			previous=current+1;
 			count--;
 
 			if(count==0)
@@ -212,8 +213,8 @@ public class gameplay : MonoBehaviour
 				play.gameObject.SetActive(true);
 
 			}
-			bikes[p].SetActive(true);
-			bikes[q].SetActive(false);
+			bikes[current].SetActive(true);
+			bikes[previous].SetActive(false);
 		}
 	}
 	public void buyflycar(){
@@ -421,7 +422,7 @@ public class gameplay : MonoBehaviour
 	public void ShowAd(string zone = "rewardedVideo")
 	{
 		var options = new ShowOptions();
-		options.resultCallback = AdCallbackhanler;
+		options.resultCallback = AdCallbackHandler;
 
 		if (Advertisement.isReady(zone))
 		{
@@ -432,7 +433,7 @@ public class gameplay : MonoBehaviour
 	/// <summary>
 	/// Only Finished unlocks; Skipped and Failed both go through the not-watched path.
 	/// </summary>
-	void AdCallbackhanler(ShowResult result)
+	void AdCallbackHandler(ShowResult result)
 	{
 		switch (result)
 		{
