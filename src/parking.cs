@@ -185,7 +185,7 @@ public class parking : MonoBehaviour
         start.SetActive(false);
         rateus.SetActive(false);
         // The start screen appears after 2 s and freezes time until startok.
-        StartCoroutine(strtok());
+        StartCoroutine(startwindow());
         // The truck stays frozen until a screen button (startok, later, cargame, nobuy or okdone)
         // releases it.
         Playercar[gameplay.count].GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
@@ -223,7 +223,7 @@ public class parking : MonoBehaviour
             // WaitForSeconds counts scaled time, so these 4 s include the 2 s before the start
             // screen freezes time. The rate-us screen therefore shows about 2 s after the player
             // dismisses the start screen.
-            StartCoroutine(ratesuss());
+            StartCoroutine(rateuswindow());
             truckdummy[gameplay.count].transform.position = locations[4].transform.position;
             joysticks[4].SetActive(true);
             playersrobo[4].SetActive(true);
@@ -293,10 +293,10 @@ public class parking : MonoBehaviour
 
     /// <summary>
     /// Shows an interstitial 1.5 s after success, trying Unity Ads first and the AdManager
-    /// interstitial otherwise. The wait uses scaled time, so it has to end before Suceeswindow
+    /// interstitial otherwise. The wait uses scaled time, so it has to end before Successwindow
     /// freezes time at 3 s; a longer delay would hold the ad until time resumes.
     /// </summary>
-    private IEnumerator Add1()
+    private IEnumerator Ad1()
     {
         yield return new WaitForSeconds(1.5f);
  
@@ -315,7 +315,7 @@ public class parking : MonoBehaviour
     /// Same delay, using the InterstitialAdTest found in Start; one must exist in the scene or the
     /// call hits null.
     /// </summary>
-    private IEnumerator Add2()
+    private IEnumerator Ad2()
     {
         yield return new WaitForSeconds(1.5f);
 
@@ -332,7 +332,7 @@ public class parking : MonoBehaviour
     /// Unity Ads first, then an AppLovin interstitial only if one was preloaded; otherwise no ad is
     /// shown.
     /// </summary>
-    private IEnumerator Add3()
+    private IEnumerator Ad3()
     {
         yield return new WaitForSeconds(1.5f);
 
@@ -350,7 +350,7 @@ public class parking : MonoBehaviour
     /// <summary>
     /// Unity Ads first, then Heyzap.
     /// </summary>
-    private IEnumerator Add4()
+    private IEnumerator Ad4()
     {
         yield return new WaitForSeconds(1.5f);
 
@@ -365,7 +365,7 @@ public class parking : MonoBehaviour
         }
     }
 
-    private IEnumerator Add5()
+    private IEnumerator Ad5()
     {
         yield return new WaitForSeconds(1.5f);
 
@@ -406,7 +406,7 @@ public class parking : MonoBehaviour
     /// Swaps the chase camera for the player's orbiting inner camera and freezes the truck. Success
     /// shows after 3 s and time is then frozen.
     /// </summary>
-    private IEnumerator Suceeswindow()
+    private IEnumerator Successwindow()
     {
         plr = (FindObjectOfType(typeof(playerparking)) as playerparking);
         cam1[gameplay.count].SetActive(false);
@@ -419,7 +419,7 @@ public class parking : MonoBehaviour
         leveldecision = -1;
     }
 
-    private IEnumerator strtok()
+    private IEnumerator startwindow()
     {
         yield return new WaitForSeconds(2f);
         start.SetActive(true);
@@ -429,7 +429,7 @@ public class parking : MonoBehaviour
     /// <summary>
     /// L4 rate-us prompt. It freezes the truck and time until later or cargame.
     /// </summary>
-    private IEnumerator ratesuss()
+    private IEnumerator rateuswindow()
     {
         yield return new WaitForSeconds(4f);
         Playercar[gameplay.count].GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
@@ -527,9 +527,9 @@ public class parking : MonoBehaviour
             if (levelup)
             {
                
-                StartCoroutine(Suceeswindow());
+                StartCoroutine(Successwindow());
                 
-                StartCoroutine(Add1());
+                StartCoroutine(Ad1());
                 
                 
                 MarkLevelCompleted();
@@ -548,9 +548,9 @@ public class parking : MonoBehaviour
             }
             if (levelup)
             {
-                StartCoroutine(Suceeswindow());
+                StartCoroutine(Successwindow());
                
-                StartCoroutine(Add2());
+                StartCoroutine(Ad2());
                 
                 MarkLevelCompleted();
                 levelup = false;
@@ -593,9 +593,9 @@ public class parking : MonoBehaviour
             if (levelup)
             {
                 
-                StartCoroutine(Suceeswindow());
+                StartCoroutine(Successwindow());
                 
-                StartCoroutine(Add3());
+                StartCoroutine(Ad3());
                 
                 MarkLevelCompleted();
                 levelup = false;
@@ -631,9 +631,9 @@ public class parking : MonoBehaviour
             if (levelup)
             {
              
-                StartCoroutine(Suceeswindow());
+                StartCoroutine(Successwindow());
                 
-                StartCoroutine(Add4());
+                StartCoroutine(Ad4());
                
                 MarkLevelCompleted();
                 levelup = false;
@@ -667,9 +667,9 @@ public class parking : MonoBehaviour
             if (levelup)
             {
               
-                StartCoroutine(Suceeswindow());
+                StartCoroutine(Successwindow());
                
-                StartCoroutine(Add5());
+                StartCoroutine(Ad5());
                 
                 MarkLevelCompleted();
                 levelup = false;
@@ -725,9 +725,9 @@ public class parking : MonoBehaviour
             if (levelup)
             {
                
-                StartCoroutine(Suceeswindow());
+                StartCoroutine(Successwindow());
                 
-                StartCoroutine(Add1());
+                StartCoroutine(Ad1());
                
                 MarkLevelCompleted();
                 levelup = false;
@@ -746,9 +746,9 @@ public class parking : MonoBehaviour
             if (levelup)
             {
                
-                StartCoroutine(Suceeswindow());
+                StartCoroutine(Successwindow());
               
-                StartCoroutine(Add2());
+                StartCoroutine(Ad2());
                
                 MarkLevelCompleted();
                 levelup = false;
@@ -767,8 +767,8 @@ public class parking : MonoBehaviour
             if (levelup)
             {
 
-                StartCoroutine(Suceeswindow());
-                StartCoroutine(Add3());
+                StartCoroutine(Successwindow());
+                StartCoroutine(Ad3());
 
                 MarkLevelCompleted();
                 levelup = false;
@@ -802,8 +802,8 @@ public class parking : MonoBehaviour
             if (levelup)
             {
 
-                StartCoroutine(Suceeswindow());
-                StartCoroutine(Add4());
+                StartCoroutine(Successwindow());
+                StartCoroutine(Ad4());
 
                 MarkLevelCompleted();
                 levelup = false;
@@ -837,8 +837,8 @@ public class parking : MonoBehaviour
             if (levelup)
             {
 
-                StartCoroutine(Suceeswindow());
-                StartCoroutine(Add5());
+                StartCoroutine(Successwindow());
+                StartCoroutine(Ad5());
 
                 MarkLevelCompleted();
                 levelup = false;
