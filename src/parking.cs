@@ -159,21 +159,21 @@ public class parking : MonoBehaviour
         }
         // These three loops hide only entries 0 and 1, so Playercar, truckdummy and playerdummy
         // need at least two entries each; gameplay.count indexes them.
-        for (int num = 0; num < 2; num++)
+        for (int i = 0; i < 2; i++)
         {
-            Playercar[num].SetActive(false);
+            Playercar[i].SetActive(false);
         }
-        for (int num2 = 0; num2 < 2; num2++)
+        for (int i = 0; i < 2; i++)
         {
-            truckdummy[num2].SetActive(false);
+            truckdummy[i].SetActive(false);
         }
-        for (int num3 = 0; num3 < 2; num3++)
+        for (int i = 0; i < 2; i++)
         {
-            playerdummy[num3].SetActive(false);
+            playerdummy[i].SetActive(false);
         }
-        for (int num4 = 0; num4 < playersrobo.Length; num4++)
+        for (int i = 0; i < playersrobo.Length; i++)
         {
-            playersrobo[num4].SetActive(false);
+            playersrobo[i].SetActive(false);
         }
         truckdummy[gameplay.count].SetActive(true);
         dealdone.SetActive(false);
