@@ -948,7 +948,7 @@ public class parking : MonoBehaviour
     /// </summary>
     public void cargame()
     {
-        Application.OpenURL("market://details?id=com.example.robot_truck_transport");
+        Application.OpenURL("market://details?id=" + Adpack.PACKAGE_NAME);
         Time.timeScale = 1f;
         Playercar[gameplay.count].GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
         rateus.SetActive(false);
